@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
-using extended_dic_2;
 using System.IO.Compression;
 
 namespace GARLELOR
