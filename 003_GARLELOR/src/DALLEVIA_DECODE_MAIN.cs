@@ -89,8 +89,8 @@ namespace GARLELOR
             string eng_alpha_bet_size = "00111011"; // 8bit
 
 
-            string check_flag_2 = "0";
-            string check_flag_3 = "10";
+            string check_flag_2 = "10";   // 한글 (부호기: "10" + 한글 부호)
+            string check_flag_3 = "0";    // 알파 (부호기: "0" + 알파 부호)
             string check_flag_4 = "110";
 
 

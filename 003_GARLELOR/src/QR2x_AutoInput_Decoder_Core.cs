@@ -332,7 +332,7 @@ namespace GARLELOR
                 msg_receipt = Encoding.Default.GetString(Array.ConvertAll(result2, b => (byte)b));
             }
             // 薬剤情報から使用量を除いたもの
-            int len3 = FinalResult[cn]; cn++;
+            int len3 = mode == 0 ? FinalResult[cn++] : 0;   // mode 0 만 두 단위 길이
             int tmpBit = FinalResult[cn]; cn++;
 
             string tmpBit_BL = Convert.ToString(len3, 2).PadLeft(8, '0');
@@ -405,7 +405,7 @@ namespace GARLELOR
                 drug_unit.Add(words3[21 + i * 7]);
                 drug_use.Add(words3[22 + i * 7]);
                 drug_bmsf.Add(words3[23 + i * 7]);
-                drug_atc1.Add(words3[23 + i * 7]);                       // ATCコード
+                drug_atc1.Add(words3[24 + i * 7]);                       // ATCコード
             }
             List<string> s3_drug_doseamount3 = new List<string>();
 
@@ -499,8 +499,8 @@ namespace GARLELOR
                 rx_out += drug_atc1[i] + dv;
                 rx_out += s3_drug_doseamount3[i] + dv;
                 rx_out += s3_drug_tno[i] + dv;
-                rx_out += s3_drug_doseamount[i] + dv;
                 rx_out += s3_drug_unit_conversion[i] + dv;
+                rx_out += s3_drug_doseamount[i] + dv;
                 rx_out += s3_drug_unit2[i] + dv;
             }
             return rx_out;
@@ -556,7 +556,7 @@ namespace GARLELOR
             }
 
             // 薬剤情報から使用量を除いたもの
-            int len3 = FinalResult[cn]; cn++;
+            int len3 = mode == 0 ? FinalResult[cn++] : 0;   // mode 0 만 두 단위 길이
             int tmpBit = FinalResult[cn]; cn++;
             string tmpBit_BL = Convert.ToString(len3, 2).PadLeft(8, '0');
             string tmpBit_BR = Convert.ToString(tmpBit, 2).PadLeft(8, '0');
@@ -628,7 +628,7 @@ namespace GARLELOR
                 drug_unit.Add   (words3[21 + i * 7]);
                 drug_use.Add    (words3[22 + i * 7]);
                 drug_bmsf.Add   (words3[23 + i * 7]);
-                drug_atc1.Add   (words3[23 + i * 7]);                       // ATCコード
+                drug_atc1.Add   (words3[24 + i * 7]);                       // ATCコード
             }
             List<string> s3_drug_doseamount3 = new List<string>();
             string[] words3_3 = msg_receipt.Split(';');                 //file3の「；」の区切りによって各文字列をword3_3配列に格納する
@@ -717,8 +717,8 @@ namespace GARLELOR
                 rx_out += drug_atc1[i] + dv;
                 rx_out += s3_drug_doseamount3[i] + dv;
                 rx_out += s3_drug_tno[i] + dv;
-                rx_out += s3_drug_doseamount[i] + dv;
                 rx_out += s3_drug_unit_conversion[i] + dv;
+                rx_out += s3_drug_doseamount[i] + dv;
                 rx_out += s3_drug_unit2[i] + dv;
             }
             return rx_out;
@@ -763,7 +763,7 @@ namespace GARLELOR
             }
 
             // 薬剤情報から使用量を除いたもの
-            int len3 = FinalResult[cn]; cn++;
+            int len3 = mode == 0 ? FinalResult[cn++] : 0;   // mode 0 만 두 단위 길이
             int tmpBit = FinalResult[cn]; cn++;
             string tmpBit_BL = Convert.ToString(len3, 2).PadLeft(8, '0');
             string tmpBit_BR = Convert.ToString(tmpBit, 2).PadLeft(8, '0');
@@ -834,7 +834,7 @@ namespace GARLELOR
                 drug_unit.Add(words3[21 + i * 7]);
                 drug_use.Add(words3[22 + i * 7]);
                 drug_bmsf.Add(words3[23 + i * 7]);
-                drug_atc1.Add(words3[23 + i * 7]);                       // ATCコード
+                drug_atc1.Add(words3[24 + i * 7]);                       // ATCコード
             }
             List<string> s3_drug_doseamount3 = new List<string>();
             string[] words3_3 = msg_receipt.Split(';');                 //file3の「；」の区切りによって各文字列をword3_3配列に格納する
@@ -923,8 +923,8 @@ namespace GARLELOR
                 rx_out += drug_atc1[i] + dv;
                 rx_out += s3_drug_doseamount3[i] + dv;
                 rx_out += s3_drug_tno[i] + dv;
-                rx_out += s3_drug_doseamount[i] + dv;
                 rx_out += s3_drug_unit_conversion[i] + dv;
+                rx_out += s3_drug_doseamount[i] + dv;
                 rx_out += s3_drug_unit2[i] + dv;
         }
         return rx_out;
