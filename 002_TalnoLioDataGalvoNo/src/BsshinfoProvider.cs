@@ -148,7 +148,7 @@ namespace TalnoLio.Data.GalvoNo
 				oBsshinfo.RPRSNTV_NM        = pDataRow["RPRSNTV_NM"] is DBNull          ? string.Empty : pDataRow["RPRSNTV_NM"] as string;          //대표자
 				oBsshinfo.CHRG_NM           = pDataRow["CHRG_NM"] is DBNull             ? string.Empty : pDataRow["CHRG_NM"] as string;             //담당자
 				oBsshinfo.HPTL_NO           = pDataRow["HPTL_NO"] is DBNull             ? string.Empty : pDataRow["HPTL_NO"] as string;             //약국전화번호
-				oBsshinfo.HPTL_NO           = pDataRow["TEL_NO"] is DBNull              ? string.Empty : pDataRow["TEL_NO"] as string;              //약국전화번호
+				oBsshinfo.TEL_NO            = pDataRow["TEL_NO"] is DBNull              ? string.Empty : pDataRow["TEL_NO"] as string;              //약국전화번호
 				oBsshinfo.JOIN_YN           = pDataRow["JOIN_YN"] is DBNull             ? string.Empty : pDataRow["JOIN_YN"] as string;             //가맹점 여부
 				oBsshinfo.BSSH_STTUS_NM     = pDataRow["BSSH_STTUS_NM"] is DBNull       ? string.Empty : pDataRow["BSSH_STTUS_NM"] as string;       //약국상태
 				oBsshinfo.PRMISN_NO         = pDataRow["PRMISN_NO"] is DBNull           ? string.Empty : pDataRow["PRMISN_NO"] as string;			//약국인허가번호
