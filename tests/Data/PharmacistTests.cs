@@ -73,7 +73,7 @@ namespace Tests.Data
         {
             PharmacistProvider provider = new PharmacistProvider(new DBManager(DBManagerType.MSSQL, "Data Source=" + System.IO.Path.GetTempFileName()));
             ExceptionManager ex = Assert.Throws<ExceptionManager>(() => provider.Search("0001"));
-            Assert.Contains("DBManager.GetDataTable", ex.Message);
+            Assert.Contains("PharmacistProvider.Search(str약사코드)", ex.Message);
         }
     }
 }

@@ -36,7 +36,7 @@ namespace YS.Core
 
         public DataTable GetDataTable(CommandType pCommandType, string pCommandText, IDataParameter[] pParams)
         {
-            return Run(pCommandType, pCommandText, pParams, "GetDataTable(pCommandType, pCommandText, pParams)", oCommand =>
+            return Run(pCommandType, pCommandText, pParams, oCommand =>
             {
                 DataTable oDataTable = new DataTable();
                 using (DbDataReader oReader = oCommand.ExecuteReader())
@@ -51,7 +51,7 @@ namespace YS.Core
         #region public int Execute(pCommandType, pCommandText, pParams)
         public int Execute(CommandType pCommandType, string pCommandText, IDataParameter[] pParams)
         {
-            return Run(pCommandType, pCommandText, pParams, "Execute(pCommandType, pCommandText, pParams)", oCommand => oCommand.ExecuteNonQuery());
+            return Run(pCommandType, pCommandText, pParams, oCommand => oCommand.ExecuteNonQuery());
         }
         #endregion
 
@@ -63,40 +63,32 @@ namespace YS.Core
 
         public object GetScalar(CommandType pCommandType, string pCommandText, IDataParameter[] pParams)
         {
-            return Run(pCommandType, pCommandText, pParams, "GetScalar(pCommandType, pCommandText, pParams)", oCommand => oCommand.ExecuteScalar());
+            return Run(pCommandType, pCommandText, pParams, oCommand => oCommand.ExecuteScalar());
         }
         #endregion
 
-        private T Run<T>(CommandType pCommandType, string pCommandText, IDataParameter[] pParams, string strMethod, Func<DbCommand, T> pAction)
+        /// <summary>
+        ///  연결을 열어 명령을 실행한다. 오류는 그대로 호출한 Provider 로 올라가 그 이름으로 감싸진다.
+        /// </summary>
+        private T Run<T>(CommandType pCommandType, string pCommandText, IDataParameter[] pParams, Func<DbCommand, T> pAction)
         {
-            try
+            using (DbConnection oConnection = _pFactory.CreateConnection())
+            using (DbCommand oCommand = _pFactory.CreateCommand())
             {
-                using (DbConnection oConnection = _pFactory.CreateConnection())
-                using (DbCommand oCommand = _pFactory.CreateCommand())
-                {
-                    oConnection.ConnectionString = _strConnectionString;
-                    oConnection.Open();
+                oConnection.ConnectionString = _strConnectionString;
+                oConnection.Open();
 
-                    oCommand.Connection = oConnection;
-                    oCommand.CommandType = pCommandType;
-                    oCommand.CommandText = pCommandText;
-                    if (pParams != null)
+                oCommand.Connection = oConnection;
+                oCommand.CommandType = pCommandType;
+                oCommand.CommandText = pCommandText;
+                if (pParams != null)
+                {
+                    foreach (IDataParameter oParam in pParams)
                     {
-                        foreach (IDataParameter oParam in pParams)
-                        {
-                            oCommand.Parameters.Add(oParam);
-                        }
+                        oCommand.Parameters.Add(oParam);
                     }
-                    return pAction(oCommand);
                 }
-            }
-            catch (ExceptionManager pExceptionManager)
-            {
-                throw pExceptionManager;
-            }
-            catch (Exception ex)
-            {
-                throw new ExceptionManager(this, strMethod, ex);
+                return pAction(oCommand);
             }
         }
     }
