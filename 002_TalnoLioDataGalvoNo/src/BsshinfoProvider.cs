@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Net;
 using YS.Core;
 using TalnoLio.Entity.GalvoNo;
 using TalnoLio.Core;
@@ -85,18 +86,18 @@ namespace TalnoLio.Data.GalvoNo
                     url = "https://www.nims.or.kr/api/bsshinfo_st_v1.do";
                 }
                 // All eight keys are always sent in this fixed order, even when a value is empty,
-                // which produces pairs such as "bc=". Values are inserted exactly as given, so the
-                // caller must pass them already in the form the service expects. For example, pg
+                // which produces pairs such as "bc=". Values are URL-encoded, and otherwise the
+                // caller must pass them in the form the service expects. For example, pg
                 // is the page number as text, and bc and ymd are left empty to mean "no filter".
                 string param = string.Format("k={0}&fg={1}&pg={2}&bi={3}&hp={4}&bn={5}&bc={6}&ymd={7}"
-                                            , k
-                                            , fg
-                                            , pg
-                                            , bi
-                                            , hp
-                                            , bn
-                                            , bc
-                                            , ymd
+                                            , WebUtility.UrlEncode(k)
+                                            , WebUtility.UrlEncode(fg)
+                                            , WebUtility.UrlEncode(pg)
+                                            , WebUtility.UrlEncode(bi)
+                                            , WebUtility.UrlEncode(hp)
+                                            , WebUtility.UrlEncode(bn)
+                                            , WebUtility.UrlEncode(bc)
+                                            , WebUtility.UrlEncode(ymd)
                                             );
 
                 // The service response is returned as a raw string and is not parsed here.

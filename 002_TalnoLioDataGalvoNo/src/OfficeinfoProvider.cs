@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Net;
 
 using TalnoLio.Core;
 using YS.Core;
@@ -51,7 +52,7 @@ namespace TalnoLio.Data.GalvoNo
                     sMethodName = "https://www.nims.or.kr/api/officeinfo.do";
                 }
                 // specify any POST data
-                string parameters = string.Format("k={0}&pg={1}&fg={2}&onm={3}&ocd={4}&adr={5}", k, pg, fg, onm, ocd, adr);
+                string parameters = string.Format("k={0}&pg={1}&fg={2}&onm={3}&ocd={4}&adr={5}", WebUtility.UrlEncode(k), WebUtility.UrlEncode(pg), WebUtility.UrlEncode(fg), WebUtility.UrlEncode(onm), WebUtility.UrlEncode(ocd), WebUtility.UrlEncode(adr));
                 return TalnoLioFunction.NimsApi(sMethodName, parameters);
             }
             catch (ExceptionManager pExceptionManager)

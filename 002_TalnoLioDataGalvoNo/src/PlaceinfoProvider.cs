@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.Net;
 using YS.Core;
 using TalnoLio.Core;
 using TalnoLio.Entity.GalvoNo;
@@ -34,8 +35,8 @@ namespace TalnoLio.Data.GalvoNo
                     url = "https://www.nims.or.kr/api/placeinfo_v1.do";
                 }
                 // The arguments are joined as key=value pairs in the fixed order k, fg, pg, bc,
-                // ymd, and the values are inserted as given, without any encoding.
-                string jsonParam = string.Format("k={0}&fg={1}&pg={2}&bc={3}&ymd={4}",k,fg,pg,bc,ymd);
+                // ymd, and the values are URL-encoded.
+                string jsonParam = string.Format("k={0}&fg={1}&pg={2}&bc={3}&ymd={4}",WebUtility.UrlEncode(k),WebUtility.UrlEncode(fg),WebUtility.UrlEncode(pg),WebUtility.UrlEncode(bc),WebUtility.UrlEncode(ymd));
 
                 return TalnoLioFunction.NimsApi(url, jsonParam);
             }

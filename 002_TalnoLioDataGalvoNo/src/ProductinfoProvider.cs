@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Net;
 using YS.Core;
 using TalnoLio.Entity.GalvoNo;
 using TalnoLio.Core;
@@ -41,10 +42,10 @@ namespace TalnoLio.Data.GalvoNo
                 { Uri = "https://test.nims.or.kr/api/productinfo_kd.do"; }
                 else
                 { Uri = "https://www.nims.or.kr/api/productinfo_kd.do"; }
-                // Values are inserted exactly as passed, so callers must supply them in the form
+                // Values are URL-encoded, and otherwise callers must supply them in the form
                 // the endpoint expects. An empty argument still sends its key, with no value after
                 // the '='.
-                string Param = $"k={k}&fg={fg}&pg={pg}&ymd={ymd}&fg2={fg2}&p={p}&pn={pn}";
+                string Param = $"k={WebUtility.UrlEncode(k)}&fg={WebUtility.UrlEncode(fg)}&pg={WebUtility.UrlEncode(pg)}&ymd={WebUtility.UrlEncode(ymd)}&fg2={WebUtility.UrlEncode(fg2)}&p={WebUtility.UrlEncode(p)}&pn={WebUtility.UrlEncode(pn)}";
 
                 return TalnoLioFunction.NimsApi(Uri, Param);
             }

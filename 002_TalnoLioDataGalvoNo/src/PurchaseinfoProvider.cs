@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Net;
 using YS.Core;
 using TalnoLio.Entity.GalvoNo;
 using TalnoLio.Core;
@@ -42,8 +43,8 @@ namespace TalnoLio.Data.GalvoNo
                 else
                 { Uri = "https://www.nims.or.kr/api/purchaseinfo_pd_v2.do"; }
                 // bn, bc and sqtin narrow the search. sdt and edt set the date range. Values are
-                // inserted unencoded, as passed.
-                string Param = $"k={k}&fg={fg}&pg={pg}&bn={bn}&bc={bc}&sqtin={sqtin}&sdt={sdt}&edt={edt}";
+                // URL-encoded.
+                string Param = $"k={WebUtility.UrlEncode(k)}&fg={WebUtility.UrlEncode(fg)}&pg={WebUtility.UrlEncode(pg)}&bn={WebUtility.UrlEncode(bn)}&bc={WebUtility.UrlEncode(bc)}&sqtin={WebUtility.UrlEncode(sqtin)}&sdt={WebUtility.UrlEncode(sdt)}&edt={WebUtility.UrlEncode(edt)}";
 
                 return TalnoLioFunction.NimsApi(Uri, Param);
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Net;
 using System.Data.OleDb;
 using YS.Core;
 using TalnoLio.Entity.GalvoNo;
@@ -146,8 +147,8 @@ namespace TalnoLio.Data.GalvoNo
                 else
                 { Uri = "https://www.nims.or.kr/api/reportcnt.do"; }
                 // sdt and edt bound the period on the service side, and fg3 travels alongside
-                // them. All values are appended verbatim.
-                string Param = $"k={k}&fg={fg}&pg={pg}&fg2={fg2}&se={se}&fg3={fg3}&sdt={sdt}&edt={edt}";
+                // them. All values are URL-encoded.
+                string Param = $"k={WebUtility.UrlEncode(k)}&fg={WebUtility.UrlEncode(fg)}&pg={WebUtility.UrlEncode(pg)}&fg2={WebUtility.UrlEncode(fg2)}&se={WebUtility.UrlEncode(se)}&fg3={WebUtility.UrlEncode(fg3)}&sdt={WebUtility.UrlEncode(sdt)}&edt={WebUtility.UrlEncode(edt)}";
 
                 return TalnoLioFunction.NimsApi(Uri, Param);
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Net;
 using YS.Core;
 using TalnoLio.Entity.GalvoNo;
 using TalnoLio.Core;
@@ -36,8 +37,8 @@ namespace TalnoLio.Data.GalvoNo
                 { Uri = "https://test.nims.or.kr/api/reportinfo.do"; }
                 else
                 { Uri = "https://www.nims.or.kr/api/reportinfo.do"; }
-                // The query keys are ordered k, pg, fg, ur. Values are sent as passed.
-                string Param = $"k={k}&pg={pg}&fg={fg}&ur={ur}";
+                // The query keys are ordered k, pg, fg, ur. Values are URL-encoded.
+                string Param = $"k={WebUtility.UrlEncode(k)}&pg={WebUtility.UrlEncode(pg)}&fg={WebUtility.UrlEncode(fg)}&ur={WebUtility.UrlEncode(ur)}";
 
                 return TalnoLioFunction.NimsApi(Uri, Param);
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Net;
 using YS.Core;
 using TalnoLio.Entity.GalvoNo;
 using TalnoLio.Core;
@@ -38,7 +39,7 @@ namespace TalnoLio.Data.GalvoNo
                 { Uri = "https://test.nims.or.kr/api/seqinfo.do"; }
                 else
                 { Uri = "https://www.nims.or.kr/api/seqinfo.do"; }
-                string Param = $"k={k}&fg={fg}&p={p}&pg={pg}&t={t}&ymd={ymd}";
+                string Param = $"k={WebUtility.UrlEncode(k)}&fg={WebUtility.UrlEncode(fg)}&p={WebUtility.UrlEncode(p)}&pg={WebUtility.UrlEncode(pg)}&t={WebUtility.UrlEncode(t)}&ymd={WebUtility.UrlEncode(ymd)}";
 
                 return TalnoLioFunction.NimsApi(Uri, Param);
             }

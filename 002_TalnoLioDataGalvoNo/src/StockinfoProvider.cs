@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Net;
 using YS.Core;
 using TalnoLio.Entity.GalvoNo;
 using TalnoLio.Core;
@@ -37,8 +38,8 @@ namespace TalnoLio.Data.GalvoNo
                 { Uri = "https://test.nims.or.kr/api/stockinfo_pd_v2.do"; }
                 else
                 { Uri = "https://www.nims.or.kr/api/stockinfo_pd_v2.do"; }
-                // Values are sent verbatim, in the order the endpoint's query keys are written.
-                string Param = $"k={k}&fg={fg}&pg={pg}&p={p}&fg2={fg2}";
+                // Values are URL-encoded, in the order the endpoint's query keys are written.
+                string Param = $"k={WebUtility.UrlEncode(k)}&fg={WebUtility.UrlEncode(fg)}&pg={WebUtility.UrlEncode(pg)}&p={WebUtility.UrlEncode(p)}&fg2={WebUtility.UrlEncode(fg2)}";
 
                 return TalnoLioFunction.NimsApi(Uri, Param);
             }

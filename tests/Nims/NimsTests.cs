@@ -60,6 +60,7 @@ namespace Tests.Nims
         {
             DataTable offices = Rows(new OfficeinfoProvider().List(1, "key", "1", "2", "서울", "", ""), out _);
             Assert.Equal("서울구청", new OfficeinfoProvider().GetEntity(offices.Rows[1]).OF_NM);
+            Assert.Equal(new[] { "O5" }, Column(Rows(new OfficeinfoProvider().List(1, "key", "1", "2", "성동&광진", "", ""), out _), "OF_CD"));
 
             DataTable places = Rows(new PlaceinfoProvider().List(1, "key", "", "1", "B0001", ""), out _);
             Assert.Equal(new[] { 1, 2 }, places.Rows.Cast<DataRow>().Select(r => new PlaceinfoProvider().GetEntity(r).ROW_NUM));
