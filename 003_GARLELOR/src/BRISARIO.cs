@@ -2287,7 +2287,7 @@ namespace GARLELOR
                 int sub_line = Convert.ToInt32(data32);
                 last_pos++;
 
-                for (int ii = 0; ii < med_line; ii++)
+                for (int ii = 0; ii < sub_line; ii++)
                 {
                     int next38 = b_qr.IndexOf(";", last_pos + 1);
                     string sub1 = b_qr.Substring(last_pos + 1, next38 - last_pos - 1);
@@ -2332,8 +2332,8 @@ namespace GARLELOR
                 result = result + data20 + "^";
                 result = result + data21 + "^";
                 result = result + data22 + "^";
-                result = result + (data20 + data22).ToString() + "^";
-                result = result + (data25 + data23).ToString();
+                result = result + (Convert.ToInt64("0" + data20) + Convert.ToInt64("0" + data22)).ToString() + "^"; // 금액 합계 (빈 칸은 0)
+                result = result + (Convert.ToInt64("0" + data25) + Convert.ToInt64("0" + data23)).ToString();
                 result = result + "&#" + med_data;
 
 

@@ -17,7 +17,7 @@ namespace Tests.QR
     public class EntryPointTests
     {
         const string Prescription = "x♪♬BASE♪1.0.2♪a2♪a3♪a4♪♬HOSP♪a6♪a7♪a8♪a9♪a10♪a11♪a12♪a13♪a14♪♬CUST♪a16♪a17♪a18♪a19♪a20♪a21♪a22♪♬PRES♪a24♪a25♪a26♪a27♪a28♪a29♪a30♪a31♪a32♪a33♪a34♪a35♪♬DOSE♪타이레놀♪e2♪e3♪e4♪e5♪1일3회♪e7♪e8♪e9♪e10♪e11♪e12♪e13♪";
-        const string BFormat = "f1;f2;f3;f4;f5;f6;f7;20231201;123-456-7890123;f10;f11;f12;f13;f14;f15;f16;f17;f18;f19;f20;f21;f22;f23;f24;f25;f26;f27;f28;f29;f30;2A1;A2;A3;A4;A5;A6;A7;B1;B2;B3;B4;B5;B6;B7;2A1;S2;S3;B1;T2;T3;";
+        const string BFormat = "f1;f2;f3;f4;f5;f6;f7;20231201;123-456-7890123;f10;f11;f12;f13;f14;f15;f16;f17;f18;f19;1500;f21;3000;200;f24;100;f26;f27;f28;f29;f30;2A1;A2;A3;A4;A5;A6;A7;B1;B2;B3;B4;B5;B6;B7;2A1;S2;S3;B1;T2;T3;";
 
         static List<ushort> ReadPayload(string path)
         {
@@ -107,8 +107,10 @@ namespace Tests.QR
             string header = string.Concat(Enumerable.Range(0, 32).Select(i => "h" + i + ";"));
             BRISARIO.DoTest(header + "C1;C2;졸피뎀정;1일3회;C5;C6;C7;C8;C9;식후;C11;30분;");
             Assert.Throws<ArgumentOutOfRangeException>(() => BRISARIO.DoTest("h0;h1;h2;"));
-            Assert.Equal("WithPharmPIP&#f19&#34567890123^f28^f6^99^4^231201^f16^99999999^f2^f10^f13&#f20^f21^f22^f20f22^f25f23&#A2^A3^A7#S2!S3^A4^A5^A6^B2^B3^B7#T2!T3^B4^B5^B6", BRISARIO.QRConvert_WithPharm(BFormat));
+            Assert.Equal("WithPharmPIP&#f19&#34567890123^f28^f6^99^4^231201^f16^99999999^f2^f10^f13&#1500^f21^3000^4500^300&#A2^A3^A7#S2!S3^A4^A5^A6^B2^B3^B7#T2!T3^B4^B5^B6", BRISARIO.QRConvert_WithPharm(BFormat));
             Assert.Equal("1", BRISARIO.QRConvert_WithPharm("f1;f2;f3"));
+            // Only the first of the two drugs has a substitute line.
+            Assert.Contains("&#A2^A3^A7#S2!S3^A4^A5^A6^B2^B3^B7", BRISARIO.QRConvert_WithPharm(BFormat.Replace("2A1;S2;S3;B1;T2;T3;", "1A1;S2;S3;")));
         }
     
         // The agent's end stays open: QR_Socket keeps reading a closed connection without end.
