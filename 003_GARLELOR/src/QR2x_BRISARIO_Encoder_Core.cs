@@ -346,8 +346,8 @@ namespace GARLELOR
                 t_index1 = t_index1 + t_subs_length;
                 // A pharmcode holding both "#" and "!" splits into code, name (between "#" and
                 // "!") and flag (after "!"); if "!" comes before "#" the length goes negative and
-                // Substring throws. Codes without both marks add nothing to the name and flag
-                // lists, so those lists can hold fewer entries than there are items.
+                // Substring throws. Codes without both marks add an empty entry to the name
+                // and flag lists, so those lists keep one entry per item.
                 if (pharmcode.IndexOf("#") >= 0 && pharmcode.IndexOf("!") >= 0)
                 {
                     int pharmcode_original_position = pharmcode.IndexOf("#");         // "#" 위치
@@ -366,6 +366,8 @@ namespace GARLELOR
                 else
                 {
                     part6_pharmcode = part6_pharmcode + pharmcode + separator;
+                    part6_pharmcode_pharmname = part6_pharmcode_pharmname + separator;
+                    part6_flag = part6_flag + separator;
                 }
 
                 t_index1 = t_index1 + 1;                                                // 캐럿 이동 (^)
@@ -388,7 +390,8 @@ namespace GARLELOR
                 t_index1 = t_index1 + t_subs_length;
                 part6_sales_year = part6_sales_year + sales_year + separator;
 
-                t_index1 = t_index1 + 1;                                                // 캐럿 이동 (^)
+                // 판매년도가 끝이면 etc 는 빈 값
+                t_index1 = Math.Min(t_index1 + 1, t.Length);                            // 캐럿 이동 (^)
                 t_index2 = t.IndexOf('^', t_index1);                                   // ^ 위치
                 if (t_index2 == -1)
                 {

@@ -26,6 +26,11 @@ namespace Tests.QR
             try { wrong = new QR2x_BRISARIO_Decoder_Core().QR2x_Decoder(new List<byte>(packed), "x1", "p2", "p3", "p4").Last(); }
             catch (Exception ex) { wrong = ex.GetType().Name; }
             Assert.NotEqual(Sample, wrong);
+
+            // A last item without its final field, and a second item whose code has no name and flag marks.
+            string shorter = Sample + "^CDyW^정^Q^3^4";
+            back = new QR2x_BRISARIO_Decoder_Core().QR2x_Decoder(new QR2x_BRISARIO_Encoder_Core().QR2x_Encoder(shorter, "p1", "p2", "p3", "p4"), "p1", "p2", "p3", "p4");
+            Assert.Equal(Sample + "^CDyW^정^Q#!^3^4^", back.Last());
         }
 
         static byte[] Inflate(List<byte> packed, ref int at)
