@@ -59,21 +59,14 @@ namespace GARLELOR
                 }
                 else if (seeker_pre == "1")
                 {
-                    string mseeker_1 = tbi.Substring(byt_pointer, 8);
-                    string mseeker_2 = tbi.Substring(byt_pointer + 8, 8);
-                    string mseeker_3 = tbi.Substring(byt_pointer + 16, 8);
-                    byt_pointer = byt_pointer + 24;
+                    // UTF-8 선두 바이트 앞의 1 비트 개수가 글자의 바이트 수 (2, 3, 4)
+                    int mbyte_count = tbi.Substring(byt_pointer, 4) == "1111" ? 4 : tbi.Substring(byt_pointer, 3) == "111" ? 3 : 2;
+                    byte[] code_ascii_byte = new byte[mbyte_count];
+                    Array.Copy(input_data_byte, byt_pointer / 8, code_ascii_byte, 0, mbyte_count);
+                    byt_pointer = byt_pointer + 8 * mbyte_count;
                     
                     default_runtime = default_runtime + "11";
 
-                    byte mcode_1 = Convert.ToByte(mseeker_1, 2);
-                    byte mcode_2 = Convert.ToByte(mseeker_2, 2);
-                    byte mcode_3 = Convert.ToByte(mseeker_3, 2);
-
-                    byte[] code_ascii_byte = new byte[3];
-                    code_ascii_byte[0] = mcode_1;
-                    code_ascii_byte[1] = mcode_2;
-                    code_ascii_byte[2] = mcode_3;
                     string code_ascii_str = System.Text.Encoding.UTF8.GetString(code_ascii_byte);
                     drugmap = drugmap + code_ascii_str;
                 }

@@ -51,6 +51,13 @@ namespace Tests.QR
             Assert.Equal("ABx", Encoding.ASCII.GetString(Inflate(packed, ref at)));
             int len = packed[at++];
             Assert.Equal("약정", Decompression_QR2x.DeCompress_by_ver_usage(packed.GetRange(at, len)));
+
+            // Two-byte characters (µ) are one character, as the three-byte Hangul are.
+            packed = new QR2x_AutoInput_Encoder_Core_General().QR2x_AutoInput_Encoder("정;5µg", 0, ";");
+            at = 0;
+            Inflate(packed, ref at);
+            Assert.Equal("5g", Encoding.ASCII.GetString(Inflate(packed, ref at)));
+            Assert.Equal("정µ", Decompression_QR2x.DeCompress_by_ver_usage(packed.GetRange(at + 1, packed[at])));
         }
 
         [Fact]
