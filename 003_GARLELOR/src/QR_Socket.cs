@@ -37,6 +37,7 @@ namespace GARLELOR
         /// </summary>
         byte[] recvBuffer;
         private const int MAXSIZE = 4096;
+        private const int RETRY_DELAY = 1000;       // 재접속 대기 (ms)
 
         // 초기화
         public void forms() // Window_Loaded
@@ -48,6 +49,7 @@ namespace GARLELOR
         // 서버 접속 시도
         public void Doconnect()
         {
+            if (clientSock != null) clientSock.Close(); // 이전 소켓 정리
             clientSock = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             BeginConnect();
         }
@@ -57,14 +59,14 @@ namespace GARLELOR
             Console.WriteLine("서버 접속 대기중..");
             try
             {
-                // A synchronous SocketException starts a new socket and tries again with no delay
-                // and no limit.
+                // A synchronous SocketException starts a new socket and tries again after
+                // RETRY_DELAY, off this call stack.
                 clientSock.BeginConnect(HOST, PORT, new AsyncCallback(ConnectCallBack), clientSock);
             }
             catch(SocketException e)
             {
                 Console.WriteLine("서버접속 실패 : " + e.NativeErrorCode);
-                Doconnect();
+                Task.Delay(RETRY_DELAY).ContinueWith(t => Doconnect());
             }
         }
         // 접속 완료 후 호출될 콜백 
@@ -73,10 +75,10 @@ namespace GARLELOR
             try
             {
                 Socket _c = (Socket)IAR.AsyncState;
-                // Reads RemoteEndPoint before EndConnect, so a failed connect throws here.
+                // A failed connect throws its own error here.
+                _c.EndConnect(IAR);
                 System.Net.IPEndPoint _localIp = (System.Net.IPEndPoint)_c.RemoteEndPoint;
                 Console.WriteLine("서버 접송 성공 : " + _localIp.Address);
-                _c.EndConnect(IAR);
 
                 // 서버 접속 완료하였으면 서버로 부터 메시지 받을 준비하기
                 cbSock = _c;
@@ -84,14 +86,9 @@ namespace GARLELOR
             }
             catch (SocketException e)
             {
-                // Only NotConnected retries; other socket errors are swallowed and the client
-                // stays idle.
-                if (e.SocketErrorCode == SocketError.NotConnected)
-                {
-                    Console.WriteLine("서버 접속 실패 CallBack : " + e.Message);
-                    // Retries with the same socket object, not a new one.
-                    BeginConnect();
-                }
+                // Every failed connect retries after RETRY_DELAY, with a new socket.
+                Console.WriteLine("서버 접속 실패 CallBack : " + e.Message);
+                Task.Delay(RETRY_DELAY).ContinueWith(t => Doconnect());
             }
         }
 
@@ -118,6 +115,15 @@ namespace GARLELOR
         public void SendCallBack(IAsyncResult IAR)
         {
             string _m = (string)IAR.AsyncState;
+            try
+            {
+                clientSock.EndSend(IAR);
+            }
+            catch (SocketException e)
+            {
+                Console.WriteLine("전송 에러 : " + e.Message);
+                return;
+            }
             Console.WriteLine("전송 완료 CallBack : " + _m);
         }
 
@@ -139,17 +145,16 @@ namespace GARLELOR
                     // A reply split across reads can cut a UTF-16 character in half.
                     string _m = System.Text.Encoding.Unicode.GetString(recvBuffer, 0, recv);
                     Console.WriteLine("수신 : " + _m);
+                    Receive(); // 리시브 재 요청 처리
                 }
-                // A zero-byte read also posts another receive, so a closed peer keeps triggering
-                // new reads.
-                Receive(); // 리시브 재 요청 처리
+                // A zero-byte read means the server closed the connection, so no read is posted.
             }
             catch (SocketException e)
             {
                 if (e.SocketErrorCode == SocketError.ConnectionReset)
                 {
-                    // Retries on connection reset only.
-                    BeginConnect();
+                    // Retries on connection reset only, with a new socket.
+                    Doconnect();
                 }
             }
         }

@@ -8,6 +8,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using GARLELOR;
 using Xunit;
 using ZXing;
@@ -113,35 +114,45 @@ namespace Tests.QR
             Assert.Contains("&#A2^A3^A7#S2!S3^A4^A5^A6^B2^B3^B7", BRISARIO.QRConvert_WithPharm(BFormat.Replace("2A1;S2;S3;B1;T2;T3;", "1A1;S2;S3;")));
         }
     
-        // The agent's end stays open: QR_Socket keeps reading a closed connection without end.
-        static Socket _agent;
-
         [Fact]
         public void SocketSendsItsMessageAndWritesTheReply()
         {
             TcpListener listener = new TcpListener(IPAddress.Any, 9080);
-            listener.Start();
             StringWriter console = new StringWriter();
             TextWriter before = Console.Out;
             Console.SetOut(TextWriter.Synchronized(console));
+            Socket agent = null;
             try
             {
+                // The server is not up yet: the client tries again until it is.
                 QR_Socket client = new QR_Socket();
                 client.forms();
-                _agent = listener.AcceptSocket();
+                Assert.True(SpinWait.SpinUntil(() => console.ToString().Contains("서버 접속 실패"), 5000));
+                listener.Start();
+                Task<Socket> accepted = listener.AcceptSocketAsync();
+                Assert.True(accepted.Wait(5000), console.ToString());
+                agent = accepted.Result;
                 Assert.True(SpinWait.SpinUntil(() => console.ToString().Contains("서버 접송 성공"), 5000));
 
                 client.click1();
                 byte[] message = new byte[100];
-                _agent.ReceiveTimeout = 5000;
-                Assert.Equal("This is Test Message From Client", Encoding.UTF8.GetString(message, 0, _agent.Receive(message)));
+                agent.ReceiveTimeout = 5000;
+                Assert.Equal("This is Test Message From Client", Encoding.UTF8.GetString(message, 0, agent.Receive(message)));
 
-                _agent.Send(Encoding.Unicode.GetBytes("처방 수신"));
+                agent.Send(Encoding.Unicode.GetBytes("처방 수신"));
                 Assert.True(SpinWait.SpinUntil(() => console.ToString().Contains("수신 : 처방 수신"), 5000), console.ToString());
+
+                // A reset connection is made again.
+                agent.LingerState = new LingerOption(true, 0);
+                agent.Close();
+                accepted = listener.AcceptSocketAsync();
+                Assert.True(accepted.Wait(5000), console.ToString());
+                agent = accepted.Result;
             }
             finally
             {
                 Console.SetOut(before);
+                if (agent != null) agent.Close();
                 listener.Stop();
             }
         }
