@@ -100,9 +100,9 @@ namespace GARLELOR
                             string queue = b_dic.dic_kdcode[i];
                             int queue_num = queue.Length;
 
-                            // An entry that would run to or past the end of the bit string is
+                            // An entry that would run past the end of the bit string is
                             // skipped, not truncated.
-                            if (ij + queue_num > bi_str.Length - 1)
+                            if (ij + queue_num > bi_str.Length)
                             {
                                 continue;
                             }
@@ -386,7 +386,7 @@ namespace GARLELOR
                             string queue = b_dic.dic_kdcode[i];
                             int queue_num = queue.Length;
 
-                            if (ij + queue_num > bi_str.Length - 1)
+                            if (ij + queue_num > bi_str.Length)
                             {
                                 continue;
                             }
@@ -641,7 +641,7 @@ namespace GARLELOR
                             string queue = b_dic.dic_kdcode[i];
                             int queue_num = queue.Length;
 
-                            if (ij + queue_num > bi_str.Length - 1)
+                            if (ij + queue_num > bi_str.Length)
                             {
                                 continue;
                             }
@@ -877,7 +877,7 @@ namespace GARLELOR
                             string queue = b_dic.dic_kdcode[i];
                             int queue_num = queue.Length;
 
-                            if (ij + queue_num > bi_str.Length - 1)
+                            if (ij + queue_num > bi_str.Length)
                             {
                                 continue;
                             }
