@@ -352,6 +352,13 @@ namespace GARLELOR
                 {
                     return 3;
                 }
+                finally
+                {
+                    bit_output.Dispose();
+                    bit.UnlockBits(bit_data);
+                    bit.Dispose();
+                    qr_bit.Dispose();
+                }
             }
             catch (System.Exception e)
             {
@@ -439,6 +446,13 @@ namespace GARLELOR
                 catch (System.Exception e)
                 {
                     return 3;
+                }
+                finally
+                {
+                    bit_output.Dispose();
+                    bit.UnlockBits(bit_data);
+                    bit.Dispose();
+                    qr_bit.Dispose();
                 }
             }
             catch (System.Exception e)
@@ -842,6 +856,10 @@ namespace GARLELOR
                 {
                     File.AppendAllText(pharmVerPath, result + Environment.NewLine);
                 }
+                finally
+                {
+                    pipeClient.Close();
+                }
 
                 return result;
             }
@@ -1043,6 +1061,10 @@ namespace GARLELOR
                 catch (TimeoutException)
                 {
                     File.AppendAllText(pharmVerPath, result + Environment.NewLine);
+                }
+                finally
+                {
+                    pipeClient.Close();
                 }
 
                 return result;
@@ -1250,6 +1272,10 @@ namespace GARLELOR
                 {
                     File.AppendAllText(pharmVerPath, result + Environment.NewLine);
                 }
+                finally
+                {
+                    pipeClient.Close();
+                }
 
                 return result;
             }
@@ -1454,6 +1480,10 @@ namespace GARLELOR
                 catch (TimeoutException)
                 {
                     File.AppendAllText(pharmVerPath, result + Environment.NewLine);
+                }
+                finally
+                {
+                    pipeClient.Close();
                 }
 
                 return result;
@@ -1660,6 +1690,10 @@ namespace GARLELOR
                 {
                     File.AppendAllText(pharmVerPath, result + Environment.NewLine);
                 }
+                finally
+                {
+                    pipeClient.Close();
+                }
 
                 return result;
             }
@@ -1863,6 +1897,10 @@ namespace GARLELOR
                 catch (TimeoutException)
                 {
                     File.AppendAllText(pharmVerPath, result + Environment.NewLine);
+                }
+                finally
+                {
+                    pipeClient.Close();
                 }
 
                 return result;
