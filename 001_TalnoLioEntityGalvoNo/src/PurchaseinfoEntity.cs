@@ -76,9 +76,9 @@ namespace TalnoLio.Entity.GalvoNo
             STORGE_NO = pPurchaseinfoEntity.STORGE_NO;
             STORGE_NM = pPurchaseinfoEntity.STORGE_NM;
             BIZRNO = pPurchaseinfoEntity.BIZRNO;
+            PRD_SGTIN = pPurchaseinfoEntity.PRD_SGTIN;
             // Dates such as this one are kept as strings, so they are copied as-is with no parsing
             // or validation.
-            PRD_SGTIN = pPurchaseinfoEntity.PRD_SGTIN;
             PRD_VALID_DE = pPurchaseinfoEntity.PRD_VALID_DE;
             PCM_RPT_AT = pPurchaseinfoEntity.PCM_RPT_AT;
             USR_RPT_ID_NO = pPurchaseinfoEntity.USR_RPT_ID_NO;

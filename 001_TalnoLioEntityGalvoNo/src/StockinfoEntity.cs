@@ -18,8 +18,8 @@ namespace TalnoLio.Entity.GalvoNo
         public string MNF_SEQ { get; set; }
         public string PRD_VALID_DE { get; set; }
         /// <summary>
-        /// Stock quantities are double; the unit for each quantity is held in the string property
-        /// that follows it.
+        /// Stock quantities are double; their units are held in PRD_MIN_DISTB_UNIT and
+        /// PRD_PCE_UNIT.
         /// </summary>
         public double MIN_DISTB_INVT_QY { get; set; }
         public string PRTM_SE_CD { get; set; }
