@@ -40,20 +40,19 @@ namespace TalnoLio.Data.GalvoNo
         {
             try
             {
-                String sMethodName = String.Empty; //접근 Method명
+                String url = String.Empty;
                 // A TestMode of 1 selects the test server, and any other value goes to the live
                 // service.
                 if (TestMode == 1)
                 {
-                    sMethodName = "https://test.nims.or.kr/api/officeinfo.do";
+                    url = "https://test.nims.or.kr/api/officeinfo.do";
                 }
                 else
                 {
-                    sMethodName = "https://www.nims.or.kr/api/officeinfo.do";
+                    url = "https://www.nims.or.kr/api/officeinfo.do";
                 }
-                // specify any POST data
                 string parameters = string.Format("k={0}&pg={1}&fg={2}&onm={3}&ocd={4}&adr={5}", WebUtility.UrlEncode(k), WebUtility.UrlEncode(pg), WebUtility.UrlEncode(fg), WebUtility.UrlEncode(onm), WebUtility.UrlEncode(ocd), WebUtility.UrlEncode(adr));
-                return TalnoLioFunction.NimsApi(sMethodName, parameters);
+                return TalnoLioFunction.NimsApi(url, parameters);
             }
             catch (ExceptionManager pExceptionManager)
             {

@@ -36,9 +36,9 @@ namespace TalnoLio.Data.GalvoNo
                 }
                 // The arguments are joined as key=value pairs in the fixed order k, fg, pg, bc,
                 // ymd, and the values are URL-encoded.
-                string jsonParam = string.Format("k={0}&fg={1}&pg={2}&bc={3}&ymd={4}",WebUtility.UrlEncode(k),WebUtility.UrlEncode(fg),WebUtility.UrlEncode(pg),WebUtility.UrlEncode(bc),WebUtility.UrlEncode(ymd));
+                string param = string.Format("k={0}&fg={1}&pg={2}&bc={3}&ymd={4}",WebUtility.UrlEncode(k),WebUtility.UrlEncode(fg),WebUtility.UrlEncode(pg),WebUtility.UrlEncode(bc),WebUtility.UrlEncode(ymd));
 
-                return TalnoLioFunction.NimsApi(url, jsonParam);
+                return TalnoLioFunction.NimsApi(url, param);
             }
             catch (ExceptionManager)
             {

@@ -112,9 +112,7 @@ namespace TalnoLio.Data.GalvoNo
                 // Only rows whose 전표상태 is 2 are counted.
                 SB.AppendLine(" AND 전표상태 = 2");
 
-                string SQL = SB.ToString();
-                
-                return _pDBManager.GetDataTable(CommandType.Text, SQL, parameters);
+                return _pDBManager.GetDataTable(CommandType.Text, SB.ToString(), parameters);
             }
             catch (ExceptionManager ex)
             {
