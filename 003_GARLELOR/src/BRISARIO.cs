@@ -5,9 +5,7 @@ using System.Text.RegularExpressions;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.IO.IsolatedStorage;
 using System.IO.Pipes;
-using System.Reflection.Emit;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
@@ -22,7 +20,6 @@ using System.Security.Cryptography;
 using System.Diagnostics;
 using GARBENEX.Common.Helper;
 
-using System.Security.Permissions;
 using ZXing.Common;
 using ZXing.QrCode;
 

@@ -4,9 +4,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Text;
-using System.IO;
-using System.Text;
-using System.Linq;
 
 namespace GARLELOR
 {
