@@ -85,8 +85,8 @@ namespace GARLELOR
 
             //=== data bit string =====
 
-            string kd_eng_alpha_bet_size = "00101100"; // 8bit
-            string eng_alpha_bet_size = "00111011"; // 8bit
+            string comma_bits = "00101100"; // 8bit
+            string semicolon_bits = "00111011"; // 8bit
 
 
             string check_flag_2 = "10";   // 한글 (부호기: "10" + 한글 부호)
@@ -209,7 +209,7 @@ namespace GARLELOR
                     {
                         i = i + 4;
 
-                        tt = (byte)Convert.ToInt32(eng_alpha_bet_size, 2);
+                        tt = (byte)Convert.ToInt32(semicolon_bits, 2);
                         t2.Add(tt);
 
 
@@ -218,7 +218,7 @@ namespace GARLELOR
                     {
                         i = i + 5;
 
-                        tt = (byte)Convert.ToInt32(kd_eng_alpha_bet_size, 2);
+                        tt = (byte)Convert.ToInt32(comma_bits, 2);
                         t2.Add(tt);
 
 
@@ -427,8 +427,8 @@ namespace GARLELOR
 
             //=== data bit string =====
 
-            string kd_eng_alpha_bet_size = "00101100"; // 8bit
-            string eng_alpha_bet_size = "00111011"; // 8bit
+            string comma_bits = "00101100"; // 8bit
+            string semicolon_bits = "00111011"; // 8bit
 
 
             string check_flag_2 = "0";
@@ -554,7 +554,7 @@ namespace GARLELOR
                     {
                         i = i + 4;
 
-                        tt = (byte)Convert.ToInt32(eng_alpha_bet_size, 2);
+                        tt = (byte)Convert.ToInt32(semicolon_bits, 2);
                         t2.Add((ushort)tt);
 
 
@@ -563,7 +563,7 @@ namespace GARLELOR
                     {
                         i = i + 5;
 
-                        tt = (byte)Convert.ToInt32(kd_eng_alpha_bet_size, 2);
+                        tt = (byte)Convert.ToInt32(comma_bits, 2);
                         t2.Add((ushort)tt);
 
 
@@ -767,8 +767,8 @@ namespace GARLELOR
 
             //=== data bit string =====
 
-            string kd_eng_alpha_bet_size = "00101100"; // 8bit
-            string eng_alpha_bet_size = "00111011"; // 8bit
+            string comma_bits = "00101100"; // 8bit
+            string semicolon_bits = "00111011"; // 8bit
 
 
             string check_flag_2 = "0";
@@ -895,7 +895,7 @@ namespace GARLELOR
                     {
                         i = i + 4;
 
-                        tt = (byte)Convert.ToInt32(eng_alpha_bet_size, 2);
+                        tt = (byte)Convert.ToInt32(semicolon_bits, 2);
                         t2.Add(tt);
 
 
@@ -904,7 +904,7 @@ namespace GARLELOR
                     {
                         i = i + 5;
 
-                        tt = (byte)Convert.ToInt32(kd_eng_alpha_bet_size, 2);
+                        tt = (byte)Convert.ToInt32(comma_bits, 2);
                         t2.Add(tt);
 
 
@@ -1108,8 +1108,8 @@ namespace GARLELOR
 
             //=== data bit string =====
 
-            string kd_eng_alpha_bet_size = "00101100"; // 8bit
-            string eng_alpha_bet_size = "00111011"; // 8bit
+            string comma_bits = "00101100"; // 8bit
+            string semicolon_bits = "00111011"; // 8bit
 
 
             string check_flag_2 = "0";
@@ -1236,7 +1236,7 @@ namespace GARLELOR
                     {
                         i = i + 4;
 
-                        tt = (byte)Convert.ToInt32(eng_alpha_bet_size, 2);
+                        tt = (byte)Convert.ToInt32(semicolon_bits, 2);
                         t2.Add(tt);
 
 
@@ -1245,7 +1245,7 @@ namespace GARLELOR
                     {
                         i = i + 5;
 
-                        tt = (byte)Convert.ToInt32(kd_eng_alpha_bet_size, 2);
+                        tt = (byte)Convert.ToInt32(comma_bits, 2);
                         t2.Add(tt);
 
 
@@ -1448,8 +1448,8 @@ namespace GARLELOR
 
             //=== data bit string =====
 
-            string kd_eng_alpha_bet_size = "00101100"; // 8bit
-            string eng_alpha_bet_size = "00111011"; // 8bit
+            string comma_bits = "00101100"; // 8bit
+            string semicolon_bits = "00111011"; // 8bit
 
 
             string check_flag_2 = "0";
@@ -1576,7 +1576,7 @@ namespace GARLELOR
                     {
                         i = i + 4;
 
-                        tt = (byte)Convert.ToInt32(eng_alpha_bet_size, 2);
+                        tt = (byte)Convert.ToInt32(semicolon_bits, 2);
                         t2.Add(tt);
 
 
@@ -1585,7 +1585,7 @@ namespace GARLELOR
                     {
                         i = i + 5;
 
-                        tt = (byte)Convert.ToInt32(kd_eng_alpha_bet_size, 2);
+                        tt = (byte)Convert.ToInt32(comma_bits, 2);
                         t2.Add(tt);
 
 
@@ -1789,8 +1789,8 @@ namespace GARLELOR
 
             //=== data bit string =====
 
-            string kd_eng_alpha_bet_size = "00101100"; // 8bit
-            string eng_alpha_bet_size = "00111011"; // 8bit
+            string comma_bits = "00101100"; // 8bit
+            string semicolon_bits = "00111011"; // 8bit
 
 
             string check_flag_2 = "0";
@@ -1916,7 +1916,7 @@ namespace GARLELOR
                     {
                         i = i + 4;
 
-                        tt = (byte)Convert.ToInt32(eng_alpha_bet_size, 2);
+                        tt = (byte)Convert.ToInt32(semicolon_bits, 2);
                         t2.Add(tt);
 
 
@@ -1925,7 +1925,7 @@ namespace GARLELOR
                     {
                         i = i + 5;
 
-                        tt = (byte)Convert.ToInt32(kd_eng_alpha_bet_size, 2);
+                        tt = (byte)Convert.ToInt32(comma_bits, 2);
                         t2.Add(tt);
 
 

@@ -23,8 +23,8 @@ namespace GARLELOR
             b_dic.dictionary_setup();
             h_dic_drug.dictionary_setup();
             string[] check_byte = { "110", "1110", "11110" };
-            string i_time_string = "";
-            string num_30_string = "";
+            string comma_code = "";
+            string semicolon_code = "";
             StringBuilder s_bld = new StringBuilder();
             s_bld.Clear();
             string s_conv_result = "";
@@ -42,12 +42,12 @@ namespace GARLELOR
             ////출력해 줄 최종 연산된 값. 
             string display_result;
             display_result = "";
-            i_time_string = "11110";
-            num_30_string = "1110";
-            // kor_4 and kor_5 are whole single-byte patterns given their own short codes: kor_4
-            // becomes "11110" and kor_5 becomes "1110".
-            string kor_4 = "00101100";
-            string kor_5 = "00111011";
+            comma_code = "11110";
+            semicolon_code = "1110";
+            // The bytes of ',' and ';' are given their own short codes: ',' becomes "11110" and ';'
+            // becomes "1110".
+            string comma_bits = "00101100";
+            string semicolon_bits = "00111011";
             int m_len = b_dic.dic_kdcode.Length;
             do
             {
@@ -61,11 +61,11 @@ namespace GARLELOR
                     }
                     else if (ij + 8 == bi_str.Length)
                     {
-                        // A lone kor_5 as the last byte is emitted as its short code without a
-                        // dictionary lookup.
-                        if (bi_str.Substring(ij, 8) == kor_5)
+                        // A lone ';' as the last byte is emitted as its short code without a dictionary
+                        // lookup.
+                        if (bi_str.Substring(ij, 8) == semicolon_bits)
                         {                           
-                            display_result += num_30_string;
+                            display_result += semicolon_code;
                             ij = ij + 8;
                             if (ij + 8 > bi_str.Length)
                             {
@@ -76,11 +76,11 @@ namespace GARLELOR
                     }
                     else
                     {
-                        // A kor_5 not followed by another kor_5 takes the short code. A run of
-                        // kor_5 falls through to the dictionary path below.
-                        if (bi_str.Substring(ij, 8) == kor_5 && bi_str.Substring(ij + 8, 8) != kor_5)
+                        // A ';' not followed by another ';' takes the short code. A run of ';' falls
+                        // through to the dictionary path below.
+                        if (bi_str.Substring(ij, 8) == semicolon_bits && bi_str.Substring(ij + 8, 8) != semicolon_bits)
                         {
-                            display_result += num_30_string;
+                            display_result += semicolon_code;
                             ij = ij + 8;
                             if (ij + 8 > bi_str.Length)
                             {
@@ -89,9 +89,9 @@ namespace GARLELOR
                             else { continue; }
                         }
                     }
-                    // Only bytes that are neither kor_4 nor kor_5, or a kor_5 followed by kor_5,
-                    // are looked up. kor_4 goes to the else branch.
-                    if ((bi_str.Substring(ij, 8) != kor_4 && bi_str.Substring(ij, 8) != kor_5) || (bi_str.Substring(ij, 8) == kor_5 && bi_str.Substring(ij + 8, 8) == kor_5))
+                    // Only bytes that are neither ',' nor ';', or a ';' followed by ';', are looked up.
+                    // ',' goes to the else branch.
+                    if ((bi_str.Substring(ij, 8) != comma_bits && bi_str.Substring(ij, 8) != semicolon_bits) || (bi_str.Substring(ij, 8) == semicolon_bits && bi_str.Substring(ij + 8, 8) == semicolon_bits))
                     {
                         // The first matching entry in dictionary order wins, so entries that are
                         // prefixes of others must come after them.
@@ -128,14 +128,14 @@ namespace GARLELOR
                         {
                             break;
                         }
-                        else if (bi_str.Substring(ij, 8) == kor_4)
+                        else if (bi_str.Substring(ij, 8) == comma_bits)
                         {
-                            display_result += i_time_string;
+                            display_result += comma_code;
                             ij = ij + 8;
                         }
-                        else if (bi_str.Substring(ij, 8) == kor_5)
+                        else if (bi_str.Substring(ij, 8) == semicolon_bits)
                         {
-                            display_result += num_30_string;
+                            display_result += semicolon_code;
                             ij = ij + 8;
                         }
                     }
@@ -317,8 +317,8 @@ namespace GARLELOR
             b_dic.dictionary_setup();
             h_dic.dictionary_setup();
             string[] check_byte = { "110", "1110", "11110" };
-            string i_time_string = "";
-            string num_30_string = "";
+            string comma_code = "";
+            string semicolon_code = "";
             StringBuilder s_bld = new StringBuilder();
             s_bld.Clear();
             string s_conv_result = "";
@@ -335,10 +335,10 @@ namespace GARLELOR
             ////출력해 줄 최종 연산된 값. 
             string display_result;
             display_result = "";
-            i_time_string = "11110";
-            num_30_string = "1110";
-            string kor_4 = "00101100";
-            string kor_5 = "00111011";
+            comma_code = "11110";
+            semicolon_code = "1110";
+            string comma_bits = "00101100";
+            string semicolon_bits = "00111011";
             int m_len = b_dic.dic_kdcode.Length;
             do
             {
@@ -352,9 +352,9 @@ namespace GARLELOR
                     }
                     else if (ij + 8 == bi_str.Length)
                     {
-                        if (bi_str.Substring(ij, 8) == kor_5)
+                        if (bi_str.Substring(ij, 8) == semicolon_bits)
                         {
-                            display_result += num_30_string;
+                            display_result += semicolon_code;
                             ij = ij + 8;
                             if (ij + 8 > bi_str.Length)
                             {
@@ -365,11 +365,11 @@ namespace GARLELOR
                     }
                     else
                     {
-                        // A kor_5 not followed by another kor_5 takes the short code "1110"; runs
-                        // of kor_5 go through dictionary lookup.
-                        if (bi_str.Substring(ij, 8) == kor_5 && bi_str.Substring(ij + 8, 8) != kor_5)
+                        // A ';' not followed by another ';' takes the short code "1110"; runs of ';' go
+                        // through dictionary lookup.
+                        if (bi_str.Substring(ij, 8) == semicolon_bits && bi_str.Substring(ij + 8, 8) != semicolon_bits)
                         {
-                            display_result += num_30_string;
+                            display_result += semicolon_code;
                             ij = ij + 8;
                             if (ij + 8 > bi_str.Length)
                             {
@@ -378,7 +378,7 @@ namespace GARLELOR
                             else { continue; }
                         }
                     }
-                    if ((bi_str.Substring(ij, 8) != kor_4 && bi_str.Substring(ij, 8) != kor_5) || (bi_str.Substring(ij, 8) == kor_5 && bi_str.Substring(ij + 8, 8) == kor_5))
+                    if ((bi_str.Substring(ij, 8) != comma_bits && bi_str.Substring(ij, 8) != semicolon_bits) || (bi_str.Substring(ij, 8) == semicolon_bits && bi_str.Substring(ij + 8, 8) == semicolon_bits))
                     {
                         // The first matching entry in dictionary order wins.
                         for (int i = 0; i < m_len; i++)
@@ -411,14 +411,14 @@ namespace GARLELOR
                         {
                             break;
                         }
-                        else if (bi_str.Substring(ij, 8) == kor_4)
+                        else if (bi_str.Substring(ij, 8) == comma_bits)
                         {
-                            display_result += i_time_string;
+                            display_result += comma_code;
                             ij = ij + 8;
                         }
-                        else if (bi_str.Substring(ij, 8) == kor_5)
+                        else if (bi_str.Substring(ij, 8) == semicolon_bits)
                         {
-                            display_result += num_30_string;
+                            display_result += semicolon_code;
                             ij = ij + 8;
                         }
                     }
@@ -573,8 +573,8 @@ namespace GARLELOR
             b_dic.dictionary_setup();
             h_dic_drug.dictionary_setup();
             string[] check_byte = { "110", "1110", "11110" };
-            string i_time_string = "";
-            string num_30_string = "";
+            string comma_code = "";
+            string semicolon_code = "";
             StringBuilder s_bld = new StringBuilder();
             s_bld.Clear();
             string s_conv_result = "";
@@ -591,10 +591,10 @@ namespace GARLELOR
             ////출력해 줄 최종 연산된 값. 
             string display_result;
             display_result = "";
-            i_time_string = "11110";
-            num_30_string = "1110";
-            string kor_4 = "00101100";
-            string kor_5 = "00111011";
+            comma_code = "11110";
+            semicolon_code = "1110";
+            string comma_bits = "00101100";
+            string semicolon_bits = "00111011";
             int m_len = b_dic.dic_kdcode.Length;
             do
             {
@@ -607,9 +607,9 @@ namespace GARLELOR
                     }
                     else if (ij + 8 == bi_str.Length)
                     {
-                        if (bi_str.Substring(ij, 8) == kor_5)
+                        if (bi_str.Substring(ij, 8) == semicolon_bits)
                         {
-                            display_result += num_30_string;
+                            display_result += semicolon_code;
                             ij = ij + 8;
                             if (ij + 8 > bi_str.Length)
                             {
@@ -620,11 +620,11 @@ namespace GARLELOR
                     }
                     else
                     {
-                        // A kor_5 not followed by kor_5 takes the short code; runs of kor_5 go
-                        // through the dictionary.
-                        if (bi_str.Substring(ij, 8) == kor_5 && bi_str.Substring(ij + 8, 8) != kor_5)
+                        // A ';' not followed by ';' takes the short code; runs of ';' go through the
+                        // dictionary.
+                        if (bi_str.Substring(ij, 8) == semicolon_bits && bi_str.Substring(ij + 8, 8) != semicolon_bits)
                         {
-                            display_result += num_30_string;
+                            display_result += semicolon_code;
                             ij = ij + 8;
                             if (ij + 8 > bi_str.Length)
                             {
@@ -633,7 +633,7 @@ namespace GARLELOR
                             else { continue; }
                         }
                     }
-                    if ((bi_str.Substring(ij, 8) != kor_4 && bi_str.Substring(ij, 8) != kor_5) || (bi_str.Substring(ij, 8) == kor_5 && bi_str.Substring(ij + 8, 8) == kor_5))
+                    if ((bi_str.Substring(ij, 8) != comma_bits && bi_str.Substring(ij, 8) != semicolon_bits) || (bi_str.Substring(ij, 8) == semicolon_bits && bi_str.Substring(ij + 8, 8) == semicolon_bits))
                     {
                         // The first matching entry in dictionary order wins.
                         for (int i = 0; i < m_len; i++)
@@ -666,14 +666,14 @@ namespace GARLELOR
                         {
                             break;
                         }
-                        else if (bi_str.Substring(ij, 8) == kor_4)
+                        else if (bi_str.Substring(ij, 8) == comma_bits)
                         {
-                            display_result += i_time_string;
+                            display_result += comma_code;
                             ij = ij + 8;
                         }
-                        else if (bi_str.Substring(ij, 8) == kor_5)
+                        else if (bi_str.Substring(ij, 8) == semicolon_bits)
                         {
-                            display_result += num_30_string;
+                            display_result += semicolon_code;
                             ij = ij + 8;
                         }
                     }
@@ -827,8 +827,8 @@ namespace GARLELOR
             b_dic.dictionary_setup();
             h_dic.dictionary_setup();
             string[] check_byte = { "110", "1110", "11110" };
-            string i_time_string = "";
-            string num_30_string = "";
+            string comma_code = "";
+            string semicolon_code = "";
             StringBuilder s_bld = new StringBuilder();
             s_bld.Clear();
             string s_conv_result = "";
@@ -845,10 +845,10 @@ namespace GARLELOR
             ////출력해 줄 최종 연산된 값. 
             string display_result;
             display_result = "";
-            i_time_string = "11110";
-            num_30_string = "1110";
-            string kor_4 = "00101100";
-            string kor_5 = "00111011";
+            comma_code = "11110";
+            semicolon_code = "1110";
+            string comma_bits = "00101100";
+            string semicolon_bits = "00111011";
             int m_len = b_dic.dic_kdcode.Length;
             do
             {
@@ -859,9 +859,9 @@ namespace GARLELOR
                     {
                         break;
                     }
-                    else if (bi_str.Substring(ij, 8) == kor_5)
+                    else if (bi_str.Substring(ij, 8) == semicolon_bits)
                     {
-                        display_result += num_30_string;
+                        display_result += semicolon_code;
                         ij = ij + 8;
                         // After the short code, the loop continues only while a full byte remains.
                         if (ij + 8 > bi_str.Length)
@@ -869,7 +869,7 @@ namespace GARLELOR
                             break;
                         }
                     }
-                    else if ((bi_str.Substring(ij, 8) != kor_4 && bi_str.Substring(ij, 8) != kor_5) || (bi_str.Substring(ij, 8) == kor_5 && bi_str.Substring(ij + 8, 8) == kor_5))
+                    else if ((bi_str.Substring(ij, 8) != comma_bits && bi_str.Substring(ij, 8) != semicolon_bits) || (bi_str.Substring(ij, 8) == semicolon_bits && bi_str.Substring(ij + 8, 8) == semicolon_bits))
                     {
                         // The first matching entry in dictionary order wins.
                         for (int i = 0; i < m_len; i++)
@@ -902,14 +902,14 @@ namespace GARLELOR
                         {
                             break;
                         }
-                        else if (bi_str.Substring(ij, 8) == kor_4)
+                        else if (bi_str.Substring(ij, 8) == comma_bits)
                         {
-                            display_result += i_time_string;
+                            display_result += comma_code;
                             ij = ij + 8;
                         }
-                        else if (bi_str.Substring(ij, 8) == kor_5)
+                        else if (bi_str.Substring(ij, 8) == semicolon_bits)
                         {
-                            display_result += num_30_string;
+                            display_result += semicolon_code;
                             ij = ij + 8;
                         }
                     }
