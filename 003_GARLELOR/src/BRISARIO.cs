@@ -288,10 +288,8 @@ namespace GARLELOR
                 var input_data_str = Input;
                 input_data_str = input_data_str.Trim();
                 input_data_str = Regex.Replace(input_data_str, @"\t|\n|\r", "");
-                Input = input_data_str;
 
-                List<ushort> bytes = new List<ushort>();
-                bytes = QR2x_AutoInput_Encoder_Core.QR2x_AutoInput_Encoder_Ushort(input_data_str, 0);
+                List<ushort> bytes = QR2x_AutoInput_Encoder_Core.QR2x_AutoInput_Encoder_Ushort(input_data_str, 0);
 
                 byte[] bytes_ES = System.Text.Encoding.Default.GetBytes("ES~!");
                 bytes.Insert(0, bytes_ES[3]);
@@ -301,24 +299,15 @@ namespace GARLELOR
 
 
 
-                string qrString = string.Empty;
+                string qrString = System.Text.Encoding.GetEncoding("ISO-8859-1").GetString(Array.ConvertAll(bytes.ToArray(), (b) => (byte)b));
 
-                qrString = System.Text.Encoding.GetEncoding("ISO-8859-1").GetString(Array.ConvertAll(bytes.ToArray(), (b) => (byte)b));
-
-                QrCodeEncodingOptions options = null;
-                options = new QrCodeEncodingOptions();
-                QRCodeWriter writer = null;
-                writer = new QRCodeWriter();
-                IDictionary<EncodeHintType, object> hints = null;
-                hints = new Dictionary<EncodeHintType, object>();
+                QRCodeWriter writer = new QRCodeWriter();
+                IDictionary<EncodeHintType, object> hints = new Dictionary<EncodeHintType, object>();
                 hints.Add(EncodeHintType.ERROR_CORRECTION, ZXing.QrCode.Internal.ErrorCorrectionLevel.L);
-                BitMatrix bitMatrix = null;
-                bitMatrix = writer.encode(qrString, BarcodeFormat.QR_CODE, 625, 573, hints);
+                BitMatrix bitMatrix = writer.encode(qrString, BarcodeFormat.QR_CODE, 625, 573, hints);
 
-                BarcodeWriter barcode = null;
-                barcode = new BarcodeWriter();
-                Bitmap qr_bit = null;
-                qr_bit = barcode.Write(bitMatrix);
+                BarcodeWriter barcode = new BarcodeWriter();
+                Bitmap qr_bit = barcode.Write(bitMatrix);
 
                 PointF moving_point = new PointF(75, -620);
 
@@ -332,17 +321,13 @@ namespace GARLELOR
                 }
 
 
-                Bitmap bit = null;
-                bit = qr_bit.Clone(new Rectangle(35, 7, 585, 563), PixelFormat.Undefined);
-                BitmapData bit_data = null;
-                bit_data = bit.LockBits(new Rectangle(0, 0, bit.Width, bit.Height), ImageLockMode.ReadOnly, PixelFormat.Format1bppIndexed);
-                Bitmap bit_output = null;
-                bit_output = new Bitmap(585, 563, bit_data.Stride, PixelFormat.Format1bppIndexed, bit_data.Scan0);
+                Bitmap bit = qr_bit.Clone(new Rectangle(35, 7, 585, 563), PixelFormat.Undefined);
+                BitmapData bit_data = bit.LockBits(new Rectangle(0, 0, bit.Width, bit.Height), ImageLockMode.ReadOnly, PixelFormat.Format1bppIndexed);
+                Bitmap bit_output = new Bitmap(585, 563, bit_data.Stride, PixelFormat.Format1bppIndexed, bit_data.Scan0);
 
-                string destPath_n = path;
                 try
                 {
-                    bit_output.Save(destPath_n, ImageFormat.Bmp);
+                    bit_output.Save(path, ImageFormat.Bmp);
                     return 0;
                 }
                 catch (System.Exception e)
@@ -383,10 +368,8 @@ namespace GARLELOR
                 var input_data_str = Input;
                 input_data_str = input_data_str.Trim();
                 input_data_str = Regex.Replace(input_data_str, @"\t|\n|\r", "");
-                Input = input_data_str;
 
-                List<ushort> bytes = new List<ushort>();
-                bytes = QR2x_AutoInput_Encoder_Core.QR2x_AutoInput_Encoder_Ushort(input_data_str, 0);
+                List<ushort> bytes = QR2x_AutoInput_Encoder_Core.QR2x_AutoInput_Encoder_Ushort(input_data_str, 0);
 
                 byte[] bytes_ES = System.Text.Encoding.Default.GetBytes("ES~!");
                 bytes.Insert(0, bytes_ES[3]);
@@ -396,24 +379,15 @@ namespace GARLELOR
 
 
 
-                string qrString = string.Empty;
+                string qrString = System.Text.Encoding.GetEncoding("ISO-8859-1").GetString(Array.ConvertAll(bytes.ToArray(), (b) => (byte)b));
 
-                qrString = System.Text.Encoding.GetEncoding("ISO-8859-1").GetString(Array.ConvertAll(bytes.ToArray(), (b) => (byte)b));
-
-                QrCodeEncodingOptions options = null;
-                options = new QrCodeEncodingOptions();
-                QRCodeWriter writer = null;
-                writer = new QRCodeWriter();
-                IDictionary<EncodeHintType, object> hints = null;
-                hints = new Dictionary<EncodeHintType, object>();
+                QRCodeWriter writer = new QRCodeWriter();
+                IDictionary<EncodeHintType, object> hints = new Dictionary<EncodeHintType, object>();
                 hints.Add(EncodeHintType.ERROR_CORRECTION, ZXing.QrCode.Internal.ErrorCorrectionLevel.L);
-                BitMatrix bitMatrix = null;
-                bitMatrix = writer.encode(qrString, BarcodeFormat.QR_CODE, 625, 573, hints);
+                BitMatrix bitMatrix = writer.encode(qrString, BarcodeFormat.QR_CODE, 625, 573, hints);
 
-                BarcodeWriter barcode = null;
-                barcode = new BarcodeWriter();
-                Bitmap qr_bit = null;
-                qr_bit = barcode.Write(bitMatrix);
+                BarcodeWriter barcode = new BarcodeWriter();
+                Bitmap qr_bit = barcode.Write(bitMatrix);
 
                 PointF moving_point = new PointF(75, -620);
 
@@ -427,17 +401,13 @@ namespace GARLELOR
                 }
 
 
-                Bitmap bit = null;
-                bit = qr_bit.Clone(new Rectangle(35, 7, 585, 563), PixelFormat.Undefined);
-                BitmapData bit_data = null;
-                bit_data = bit.LockBits(new Rectangle(0, 0, bit.Width, bit.Height), ImageLockMode.ReadOnly, PixelFormat.Format1bppIndexed);
-                Bitmap bit_output = null;
-                bit_output = new Bitmap(585, 563, bit_data.Stride, PixelFormat.Format1bppIndexed, bit_data.Scan0);
+                Bitmap bit = qr_bit.Clone(new Rectangle(35, 7, 585, 563), PixelFormat.Undefined);
+                BitmapData bit_data = bit.LockBits(new Rectangle(0, 0, bit.Width, bit.Height), ImageLockMode.ReadOnly, PixelFormat.Format1bppIndexed);
+                Bitmap bit_output = new Bitmap(585, 563, bit_data.Stride, PixelFormat.Format1bppIndexed, bit_data.Scan0);
 
-                string destPath_n = path;
                 try
                 {
-                    bit_output.Save(destPath_n, ImageFormat.Bmp);
+                    bit_output.Save(path, ImageFormat.Bmp);
                     return 0;
                 }
                 catch (System.Exception e)
