@@ -374,7 +374,7 @@ namespace GARLELOR
                 foreach (ushort num1 in numArray1)
                 {
                     byte korint = (byte)num1;
-                    input_data.Add((ushort)korint);
+                    input_data.Add(korint);
                 }
                     
             }
@@ -394,7 +394,7 @@ namespace GARLELOR
             {
                 ushort tt505 = input_data[n1++];
 
-                newstring_n1 = Convert.ToString((int)tt505, 2).PadLeft(8, '0');
+                newstring_n1 = Convert.ToString(tt505, 2).PadLeft(8, '0');
 
                 stringBuilder.Append(newstring_n1);
             }
@@ -475,7 +475,7 @@ namespace GARLELOR
                                     for (int j = 0; j < newstring_3; j += 8)
                                     {
                                         byte newbyte = (byte)Convert.ToInt16(output_string_x.Substring(j, 8), 2);
-                                        t2.Add((ushort)newbyte);
+                                        t2.Add(newbyte);
                                     }
 
                                     i += di2.huff_kdcode[t].Length;
@@ -555,7 +555,7 @@ namespace GARLELOR
                         i = i + 4;
 
                         tt = (byte)Convert.ToInt32(semicolon_bits, 2);
-                        t2.Add((ushort)tt);
+                        t2.Add(tt);
 
 
                     }
@@ -564,7 +564,7 @@ namespace GARLELOR
                         i = i + 5;
 
                         tt = (byte)Convert.ToInt32(comma_bits, 2);
-                        t2.Add((ushort)tt);
+                        t2.Add(tt);
 
 
                     }
@@ -578,10 +578,10 @@ namespace GARLELOR
                         i = i + 6;
 
                         tt = (byte)Convert.ToInt32(checkstring.Substring(0, 8), 2);
-                        t2.Add((ushort)tt);
+                        t2.Add(tt);
 
                         tt = (byte)Convert.ToInt32(checkstring.Substring(8, 8), 2);
-                        t2.Add((ushort)tt);
+                        t2.Add(tt);
 
                         checkstring = "";
                     }
@@ -602,13 +602,13 @@ namespace GARLELOR
 
 
                         tt = (byte)Convert.ToInt32(checkstring.Substring(0, 8), 2);
-                        t2.Add((ushort)tt);
+                        t2.Add(tt);
 
                         tt = (byte)Convert.ToInt32(checkstring.Substring(8, 8), 2);
-                        t2.Add((ushort)tt);
+                        t2.Add(tt);
 
                         tt = (byte)Convert.ToInt32(checkstring.Substring(16, 8), 2);
-                        t2.Add((ushort)tt);
+                        t2.Add(tt);
 
 
 
@@ -628,13 +628,13 @@ namespace GARLELOR
 
 
                         tt = (byte)Convert.ToInt32(checkstring.Substring(0, 8), 2);
-                        t2.Add((ushort)tt);
+                        t2.Add(tt);
 
                         tt = (byte)Convert.ToInt32(checkstring.Substring(8, 8), 2);
-                        t2.Add((ushort)tt);
+                        t2.Add(tt);
 
                         tt = (byte)Convert.ToInt32(checkstring.Substring(16, 8), 2);
-                        t2.Add((ushort)tt);
+                        t2.Add(tt);
 
 
 
@@ -659,16 +659,16 @@ namespace GARLELOR
 
 
                         tt = (byte)Convert.ToInt32(checkstring.Substring(0, 8), 2);
-                        t2.Add((ushort)tt);
+                        t2.Add(tt);
 
                         tt = (byte)Convert.ToInt32(checkstring.Substring(8, 8), 2);
-                        t2.Add((ushort)tt);
+                        t2.Add(tt);
 
                         tt = (byte)Convert.ToInt32(checkstring.Substring(16, 8), 2);
-                        t2.Add((ushort)tt);
+                        t2.Add(tt);
 
                         tt = (byte)Convert.ToInt32(checkstring.Substring(24, 8), 2);
-                        t2.Add((ushort)tt);
+                        t2.Add(tt);
 
 
 

@@ -350,7 +350,7 @@ namespace GARLELOR
                 foreach (ushort b in data3)
                 {
                     byte tb = (byte)b;
-                    FinalResult2.Add((ushort)tb);
+                    FinalResult2.Add(tb);
                 }
                 msg_drug_without_nation = Decompression_QR2x.DeCompress_by_ver_usage_ushort(FinalResult2);
             }

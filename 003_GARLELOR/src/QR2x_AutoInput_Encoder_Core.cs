@@ -731,7 +731,7 @@ namespace GARLELOR
             }
 
             List<ushort> return_val = new List<ushort>();
-            return_val.Add((ushort)hospital_tag_count);
+            return_val.Add(hospital_tag_count);
 
             var fac_str_out = Encoding.Default.GetBytes(fac_type);
             MemoryStream fac_str_in = new MemoryStream(fac_str_out, true);

@@ -295,7 +295,7 @@ namespace GARLELOR
                 deCompressed_raw_bytes_d5[i] = raw_bytes_d5[i];
             }
             p_length_enc_d1 = raw_bytes_d5.Length * 8 * pw4.Length * 8;
-            byte[] D_deCompressed_bytes_d5 = BLED_DECODER.Decode(deCompressed_raw_bytes_d5, pw4, p_length_enc_d1, 0, (int)num_of_pad_bit_d1);
+            byte[] D_deCompressed_bytes_d5 = BLED_DECODER.Decode(deCompressed_raw_bytes_d5, pw4, p_length_enc_d1, 0, num_of_pad_bit_d1);
 
             MemoryStream msi_demo_d5 = new MemoryStream(D_deCompressed_bytes_d5, true);
             MemoryStream mso_demo_d5 = new MemoryStream();
@@ -452,7 +452,7 @@ namespace GARLELOR
                 deCompressed_raw_bytes_d6[i] = raw_bytes_d6[i];
             }
             p_length_enc_d1 = raw_bytes_d6.Length * 8 * pw4.Length * 8;
-            byte[] D_deCompressed_bytes_d6 = BLED_DECODER.Decode(deCompressed_raw_bytes_d6, pw4, p_length_enc_d1, 0, (int)num_of_pad_bit_d1);
+            byte[] D_deCompressed_bytes_d6 = BLED_DECODER.Decode(deCompressed_raw_bytes_d6, pw4, p_length_enc_d1, 0, num_of_pad_bit_d1);
 
             List<byte> D_deCompressed_bytes_d6_list = new List<byte>();
             foreach (byte db in D_deCompressed_bytes_d6)
