@@ -49,10 +49,7 @@ namespace GARLELOR
 
         public static void DoTest(string input_data)
         {
-            string input_qr = input_data;
-            int input_data_len = input_qr.Length;
-            string input_qr_tb = input_qr;
-            input_qr_tb = input_qr_tb.Replace("♪", ";");
+            string input_qr_tb = input_data.Replace("♪", ";");
             string b_tb = "";
             string b_ls = "";
             string d_tb = "";
@@ -250,8 +247,6 @@ namespace GARLELOR
             }
             org_data2.Close();
             compress_data2.Close();
-
-            byte[] data_d = Encoding.Default.GetBytes(d_tb);
 
             bool ver_check = true;
             List<byte> data_result;

@@ -155,9 +155,6 @@ namespace GARLELOR
                         // emits nothing.
                         if (ij + temp >= bi_str.Length)
                             break;
-                        string temp_result = bi_str.Substring(ij, temp);
-
-                        // This loop always compares the prefix itself; temp_result is not used.
                         if (bi_str.Substring(ij, temp) != check_byte[i])
                             continue;
 
@@ -434,8 +431,6 @@ namespace GARLELOR
                         int temp = check_byte[i].Length;
                         if (ij + temp >= bi_str.Length)
                             break;
-                        string temp_result = bi_str.Substring(ij, temp);
-
                         if (bi_str.Substring(ij, temp) != check_byte[i])
                             continue;
 
@@ -689,8 +684,6 @@ namespace GARLELOR
                         int temp = check_byte[i].Length;
                         if (ij + temp >= bi_str.Length)
                             break;
-                        string temp_result = bi_str.Substring(ij, temp);
-
                         if (bi_str.Substring(ij, temp) != check_byte[i])
                             continue;
 
@@ -925,8 +918,6 @@ namespace GARLELOR
                         int temp = check_byte[i].Length;
                         if (ij + temp >= bi_str.Length)
                             break;
-                        string temp_result = bi_str.Substring(ij, temp);
-
                         if (bi_str.Substring(ij, temp) != check_byte[i])
                             continue;
 
