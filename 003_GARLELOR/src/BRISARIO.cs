@@ -42,8 +42,7 @@ namespace GARLELOR
             , int size, String filePath);
         public string ConvertJsn(string json_str)
         {
-            string str = "";
-            return str;
+            return "";
         }
 
 
@@ -343,7 +342,7 @@ namespace GARLELOR
 
                 return 4;
             }
-        } //QR_EnCoder
+        } //QR_EnCoder_Test
 
 
         public static int QR_EnCoder(string Input, string path)
